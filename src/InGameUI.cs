@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class InGameUI : MonoBehaviour {
+
+	public bool isPaused = false;
+}
