@@ -284,6 +284,7 @@ public class MissionScript : MonoBehaviour {
 					tmp1 = true;
 					nextMission = false;
 					tmp = true;
+					Time.timeScale = 1.0f;
 					
 					
 				
@@ -348,6 +349,12 @@ public class MissionScript : MonoBehaviour {
 		}
 	
 		
+	}
+	
+	// The result screens stop the game; leaving the mission lets the next scene run at normal speed.
+	void OnDestroy()
+	{
+		Time.timeScale = 1.0f;
 	}
 	
 }
