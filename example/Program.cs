@@ -210,7 +210,7 @@ public static class Host
 		GameObject found = GameObject.Find(name);
 		if (found == null)
 		{
-			Console.WriteLine(name + " is gone");
+			Console.WriteLine(name + " is not found: gone or hidden");
 			return;
 		}
 		Transform t = found.transform;
