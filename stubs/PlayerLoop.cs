@@ -104,9 +104,16 @@ namespace UnityEngine
 			coroutines.Clear();
 		}
 
+		// The active objects of the scene; a destroyed one has already left the list. As in Unity,
+		// only these are found and get calls.
+		internal static IEnumerable<GameObject> Live()
+		{
+			return objects.Where(o => o.active);
+		}
+
 		static IEnumerable<MonoBehaviour> Scripts()
 		{
-			return objects.Where(o => o.active && !o.destroyed).SelectMany(o => o.components).OfType<MonoBehaviour>();
+			return Live().SelectMany(o => o.components).OfType<MonoBehaviour>();
 		}
 
 		static void Kill(GameObject o)

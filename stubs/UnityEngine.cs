@@ -105,25 +105,19 @@ namespace UnityEngine
 				PlayerLoop.Send(component, methodName, value);
 		}
 
-		// Only active objects that are not destroyed are found, as in Unity.
-		static IEnumerable<GameObject> Live()
-		{
-			return PlayerLoop.objects.Where(o => o.active && !o.destroyed);
-		}
-
 		public static GameObject Find(string name)
 		{
-			return Live().FirstOrDefault(o => o.name == name);
+			return PlayerLoop.Live().FirstOrDefault(o => o.name == name);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			return Live().FirstOrDefault(o => o.tag == tag);
+			return PlayerLoop.Live().FirstOrDefault(o => o.tag == tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
-			return Live().Where(o => o.tag == tag).ToArray();
+			return PlayerLoop.Live().Where(o => o.tag == tag).ToArray();
 		}
 	}
 
