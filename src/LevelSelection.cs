@@ -48,9 +48,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 				Application.LoadLevel("StagScene");
 			}
 		}
-		else if (GUI.Button(new Rect (0.24f*Screen.width,0.49f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), twoLock,"lebel")){}
+		else if (GUI.Button(new Rect (0.24f*Screen.width,0.49f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), twoLock,"label")){}
 		
-		if(PlayerPrefs.GetInt("level3")==1){if(GUI.Button(new Rect (0.26f*Screen.width,0.75f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), three,"lebal"))
+		if(PlayerPrefs.GetInt("level3")==1){if(GUI.Button(new Rect (0.26f*Screen.width,0.75f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), three,"label"))
 			{
 				//ADS
 				StartApp.StartAppWrapper.showAd();
@@ -61,9 +61,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 
 			}
 		}
-		else if (GUI.Button(new Rect (0.26f*Screen.width,0.73f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), threeLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.26f*Screen.width,0.73f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), threeLock,"label")){}
 			
-			if(PlayerPrefs.GetInt("level4")==1){if(GUI.Button(new Rect (0.41f*Screen.width,0.85f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), four,"lebal"))
+			if(PlayerPrefs.GetInt("level4")==1){if(GUI.Button(new Rect (0.41f*Screen.width,0.85f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), four,"label"))
 			{
 				//ADS
 				StartApp.StartAppWrapper.showAd();
@@ -73,9 +73,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 				Application.LoadLevel("StagScene");
 			}
 		}
-		else if (GUI.Button(new Rect (0.41f*Screen.width,0.83f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), fourLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.41f*Screen.width,0.83f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), fourLock,"label")){}
 				
-				if(PlayerPrefs.GetInt("level5")==1){if(GUI.Button(new Rect (0.49f*Screen.width,0.65f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), five,"lebal"))
+				if(PlayerPrefs.GetInt("level5")==1){if(GUI.Button(new Rect (0.49f*Screen.width,0.65f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), five,"label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -85,9 +85,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.49f*Screen.width,0.63f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), fiveLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.49f*Screen.width,0.63f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), fiveLock,"label")){}
 
-				if(PlayerPrefs.GetInt("level6")==1){if(GUI.Button(new Rect (0.635f*Screen.width,0.635f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), six, "lebal"))
+				if(PlayerPrefs.GetInt("level6")==1){if(GUI.Button(new Rect (0.635f*Screen.width,0.635f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), six, "label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -97,9 +97,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.635f*Screen.width,0.615f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), sixLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.635f*Screen.width,0.615f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), sixLock,"label")){}
 				
-				if(PlayerPrefs.GetInt("level7")==1){if(GUI.Button(new Rect (0.725f*Screen.width,0.4f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), seven, "lebal"))
+				if(PlayerPrefs.GetInt("level7")==1){if(GUI.Button(new Rect (0.725f*Screen.width,0.4f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), seven, "label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -109,9 +109,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.725f*Screen.width,0.38f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), sevenLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.725f*Screen.width,0.38f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), sevenLock,"label")){}
 				
-				if(PlayerPrefs.GetInt("level8")==1){if(GUI.Button(new Rect (0.795f*Screen.width,0.6f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), eight, "lebal"))
+				if(PlayerPrefs.GetInt("level8")==1){if(GUI.Button(new Rect (0.795f*Screen.width,0.6f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), eight, "label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -121,9 +121,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.795f*Screen.width,0.58f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), eightLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.795f*Screen.width,0.58f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), eightLock,"label")){}
 				
-				if(PlayerPrefs.GetInt("level9")==1){if(GUI.Button(new Rect (0.85f*Screen.width,0.8f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), nine, "lebal"))
+				if(PlayerPrefs.GetInt("level9")==1){if(GUI.Button(new Rect (0.85f*Screen.width,0.8f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), nine, "label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -133,9 +133,9 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.85f*Screen.width,0.78f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), nineLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.85f*Screen.width,0.78f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), nineLock,"label")){}
 				
-				if(PlayerPrefs.GetInt("level10")==1){if(GUI.Button(new Rect (0.920f*Screen.width,0.58f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), ten, "lebal"))
+				if(PlayerPrefs.GetInt("level10")==1){if(GUI.Button(new Rect (0.920f*Screen.width,0.58f*Screen.height,0.07f*Screen.width,0.1f*Screen.height), ten, "label"))
 				{
 					//ADS
 					StartApp.StartAppWrapper.showAd();
@@ -145,7 +145,7 @@ public Texture2D background,levelSelection, path, one, two, twoLock, three, thre
 					Application.LoadLevel("StagScene");
 				}
 		}
-		else if (GUI.Button(new Rect (0.920f*Screen.width,0.56f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), tenLock,"lebal")){}
+		else if (GUI.Button(new Rect (0.920f*Screen.width,0.56f*Screen.height,0.09f*Screen.width,0.12f*Screen.height), tenLock,"label")){}
 	}
 
 }

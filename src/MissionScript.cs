@@ -111,7 +111,7 @@ public class MissionScript : MonoBehaviour {
 		gameTimerOneMint++;
 		gameSecond = Time.time + 1;
 		
-		if(stagkilledGame >= StagToBeHunt)
+		if(stagkilledGame >= StagToBeHunt && !nextMission)
 		{
 			totalStag =  stagkilledGame + totalStag;
 			missionCompleted = true;
@@ -163,7 +163,7 @@ public class MissionScript : MonoBehaviour {
 		
 		
 		myStyle.fontSize = 24;
-		myStyle.normal.textColor = new Color(228,222,99,255);
+		myStyle.normal.textColor = new Color(228/255.0f,222/255.0f,99/255.0f,1.0f);
 	
 		GUI.DrawTexture(new Rect(Screen.width * 0.21f, 0,Screen.width * 0.15f, Screen.height * 0.08f), stagBar);
 		
@@ -250,7 +250,7 @@ public class MissionScript : MonoBehaviour {
 				tmp1 = false;
 				
 				ScoreFormula = PlayerPrefs.GetInt("level") * 0.5f;
-				score =	 (Mathf.Floor((stagkilledGame * 100)/((bulletsFired) + 0.1f) + (100/(gameTimerOneMint * 60)))* 25)* ScoreFormula;
+				score =	 (Mathf.Floor((stagkilledGame * 100)/((bulletsFired) + 0.1f) + (100.0f/(gameTimerOneMint * 60)))* 25)* ScoreFormula;
 				
 				GUI.DrawTexture(new Rect(0, 0,Screen.width, Screen.height), backGround);
 			
@@ -305,7 +305,7 @@ public class MissionScript : MonoBehaviour {
 		{
 			tmp1 = false;
 
-			score1 = Mathf.Floor((stagkilledGame * 100)/((bulletsFired) + 0.1f) + (100/(gameTimerOneMint * 60)))* 25;
+			score1 = Mathf.Floor((stagkilledGame * 100)/((bulletsFired) + 0.1f) + (100.0f/(gameTimerOneMint * 60)))* 25;
 			
 			GUI.DrawTexture(new Rect(0, 0,Screen.width, Screen.height), backGround);
 			

@@ -139,10 +139,14 @@ public class StagScript : MonoBehaviour {
 			}
 
 			//#### Keep the animal itself on the terrain irrespective of its height.
-			targetPosition.y = transform.position.y;
-			// Levelling the target keeps LookAt from tilting the stag up or down.
-			transform.LookAt(targetPosition);
-			transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime*Speed);
+			// A fleeing stag is moved by the run code below, once a frame.
+			if(!isApproached && !bulletHit)
+			{
+				targetPosition.y = transform.position.y;
+				// Levelling the target keeps LookAt from tilting the stag up or down.
+				transform.LookAt(targetPosition);
+				transform.position = Vector3.MoveTowards(transform.position, targetPosition, Time.deltaTime*Speed);
+			}
 		}
 		
 		
@@ -189,8 +193,8 @@ public class StagScript : MonoBehaviour {
 		
 		
 		// Despite its name, bulletHit is set by waitFunction after any shot, so every stag flees
-		// when the gun fires.
-		if(bulletHit == true)
+		// when the gun fires. A stag already running from the player has moved above.
+		if(bulletHit == true && !isApproached)
 		{
 			//Survival Target is for movement towards survival point
 			targetPosition = pointToSurvive.transform.position;
@@ -293,11 +297,14 @@ public class StagScript : MonoBehaviour {
 		if(col.gameObject.tag == "Bullet")
 		{
 			
-			//Bullet hits collider is run after this function
-			StartCoroutine(bulletColliderWait());
+			//Bullet hits collider is run after this function, for the first hit only
+			if(number != 6)
+			{
+				StartCoroutine(bulletColliderWait());
+			}
 			gunFire.bulletFired = false;
 			// Setting number here stops the idle and walk logic at once rather than after the 0.1
-			// s wait.
+			// s wait, and marks the stag as hit.
 			number = 6;
 		}
 	}

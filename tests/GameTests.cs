@@ -179,7 +179,7 @@ public class GameTests
 		Assert.Equal(1, PlayerPrefs.GetInt("level2"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Drawn("texture levelpassed") && Drawn("label Bullets Fired:\t\t\t\t\t\t1") && Drawn("label Stags Killed:\t\t\t\t\t\t1"));
-		Assert.True(Drawn("label Total Score:\t\t\t\t\t\t\t1125"));
+		Assert.True(Drawn("label Total Score:\t\t\t\t\t\t\t1137"));
 		Run(RightResult, "wait 0.1");
 		Assert.True(Drawn("button two "));
 	}
@@ -244,7 +244,7 @@ public class GameTests
 		MissionScript mission = Mission(2);
 		Run(Fire, "wait 0.2");
 		Assert.All(Enumerable.Range(1, 30), i => Assert.Equal("run", Clip("Stag" + i)));
-		Run("hit Stag3 Bullet", "wait 0.2");
+		Run("hit Stag3 Bullet", "wait 0.2", "hit Stag3 Bullet", "wait 0.2");
 		Assert.Equal("death", Clip("Stag3"));
 		Assert.Equal(1, mission.stagkilledGame);
 		Run("wait 5");
