@@ -22,7 +22,7 @@ public class MissionScript : MonoBehaviour {
 	public bool gameOver = false;
 	public bool missionCompleted = false;
 	public Texture2D backGround,levelpassed,missionFailed,replayBtn,nextBtn,menuBtn,Levelfailed;
-	private bool tmp = true;
+	private bool startResultDelay = true;
 	public bool tmp1 = true;
 	public int totalTime = 0;
 	public bool nextMission;
@@ -236,10 +236,10 @@ public class MissionScript : MonoBehaviour {
 		
 		if(nextMission)
 		{
-			if(tmp)
+			if(startResultDelay)
 			{
 				timeToShow = Time.time + 2;
-				tmp = false;
+				startResultDelay = false;
 			}
 			
 			if(timeToShow <= Time.time)
@@ -283,7 +283,7 @@ public class MissionScript : MonoBehaviour {
 					stagkilledGame = 0;
 					tmp1 = true;
 					nextMission = false;
-					tmp = true;
+					startResultDelay = true;
 					Time.timeScale = 1.0f;
 					
 					
