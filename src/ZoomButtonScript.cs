@@ -6,7 +6,7 @@ using UnityEngine;
 ///first zoom in, then zoom further, then zoom back out.
 public class ZoomButtonScript : MonoBehaviour {
 
-	GunHanddle obj;
+	GunHanddle scope;
 	/// <summary>
 	/// The three flags form a cycle, and exactly one is true at a time, starting with firstZoom.
 	/// </summary>
@@ -40,7 +40,7 @@ public class ZoomButtonScript : MonoBehaviour {
 
 	void Start () 
 	{
-		obj = GameObject.FindGameObjectWithTag("Player").GetComponent<GunHanddle>();
+		scope = GameObject.FindGameObjectWithTag("Player").GetComponent<GunHanddle>();
 
 		//Get the Component reference of the main controller that is attached to the Player
 		FPSmotor = GameObject.Find("Player").GetComponent<FPSController>();
@@ -60,23 +60,23 @@ public class ZoomButtonScript : MonoBehaviour {
 		{
 			if(firstZoom == true)
 			{
-				obj.Zoom();
+				scope.Zoom();
 				firstZoom = false;
 				secondZoom = true;
 			}
 
 			else if(secondZoom == true)
 			{
-				obj.ZoomAdjust(1);
+				scope.ZoomAdjust(1);
 				secondZoom = false;
 				zoomOut = true;
 			}
 
 			else if(zoomOut == true)
 			{
-				obj.Zoom();
+				scope.Zoom();
 				// ZoomAdjust(-1) undoes the ZoomAdjust(1) made on the second press.
-				obj.ZoomAdjust(-1);
+				scope.ZoomAdjust(-1);
 				zoomOut = false;
 				firstZoom = true;
 			}
