@@ -158,8 +158,7 @@ public class MainMenuScript : MonoBehaviour {
 			
 			if (GUI.Button(new Rect(Screen.width * 0.7f, Screen.height* 0.8f,Screen.width * 0.1f, Screen.height * 0.12f), shareBtn,"label")) 
 			{
-				FacebookSharing shareScore =(FacebookSharing) gameObject.GetComponent(typeof(FacebookSharing));
-				shareScore.ShareScoreOnFB();
+				gameObject.GetComponent<FacebookSharing>().ShareScoreOnFB();
 				
 			}
 			

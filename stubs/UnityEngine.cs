@@ -84,11 +84,6 @@ namespace UnityEngine
 			return components.OfType<T>().FirstOrDefault();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			return components.FirstOrDefault(type.IsInstanceOfType);
-		}
-
 		// OnEnable and OnDisable come only when the state changes.
 		public void SetActive(bool value)
 		{
@@ -132,11 +127,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
-		}
-
-		public Component GetComponent(Type type)
-		{
-			return gameObject.GetComponent(type);
 		}
 	}
 
